@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ControllerRotation : MonoBehaviour
+{
+	/// <summary>
+	/// Overwrites the rotation every frame, discarding any rotation set elsewhere.
+	/// </summary>
+	private CharacterMotor motor;
+
+	public GameObject camera_;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		this.transform.rotation = Quaternion.Euler(this.transform.rotation.x, this.camera_.transform.rotation.y, this.transform.rotation.y);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

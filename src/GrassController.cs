@@ -1,0 +1,35 @@
+using System;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class GrassController : MonoBehaviour
+{
+	private Transform target;
+
+	public virtual void Start()
+	{
+		// Requires an object named OVRCameraController; without it, reading .transform throws.
+		target = GameObject.Find("OVRCameraController").transform;
+	}
+
+	public virtual void Update()
+	{
+		if (target != null)
+		{
+			var children = UnityRuntimeServices.GetEnumerator(transform);
+			while (children.MoveNext())
+			{
+				object current = children.Current;
+				Transform child = current as Transform;
+				UnityRuntimeServices.Update(children, current);
+				// Every direct child turns to face the target each frame.
+				child.LookAt(target);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Rotate : MonoBehaviour
+{
+	private float yRot;
+
+	private float xRot;
+
+	public virtual void Update()
+	{
+		// The rate depends on frame rate: full deflection adds 1.5 degrees per frame, which is 90
+		// per second at 60 fps.
+		xRot += Input.GetAxis("Vertical1") * 1.5f;
+		yRot += Input.GetAxis("Horizontal1") * 1.5f;
+		float tempFloat;
+		Vector3 tempRotation;
+		tempFloat = xRot;
+		tempRotation = transform.localEulerAngles;
+		tempRotation.x = tempFloat;
+		transform.localEulerAngles = tempRotation;
+		tempFloat = yRot;
+		tempRotation = transform.localEulerAngles;
+		tempRotation.y = tempFloat;
+		transform.localEulerAngles = tempRotation;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
