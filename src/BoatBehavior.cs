@@ -35,7 +35,8 @@ public class BoatBehavior : MonoBehaviour
 		tempRotation = transform.localEulerAngles;
 		tempRotation.z = tempFloat;
 		transform.localEulerAngles = tempRotation;
-		transform.Translate((-Vector3.up) * Time.deltaTime * Speed, Space.World);
+		// With pitch 270 the boat's own -up is its heading.
+		transform.Translate((-Vector3.up) * Time.deltaTime * Speed, Space.Self);
 		distance = Vector3.Distance(Waypoint[CurrentWaypoint].position, transform.position);
 		// Within 5 units the next waypoint becomes the target, wrapping to the first after the
 		// last.

@@ -17,7 +17,7 @@ public class ControllerRotation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		this.transform.rotation = Quaternion.Euler(this.transform.rotation.x, this.camera_.transform.rotation.y, this.transform.rotation.y);
+		this.transform.rotation = Quaternion.Euler(this.transform.eulerAngles.x, this.camera_.transform.eulerAngles.y, this.transform.eulerAngles.z);
 	}
 
 	public virtual void Main()
