@@ -5,7 +5,7 @@ using UnityEngine;
 public class ControllerRotation : MonoBehaviour
 {
 	/// <summary>
-	/// Overwrites the rotation every frame, discarding any rotation set elsewhere.
+	/// Overwrites the yaw every frame with the camera's, discarding any yaw set elsewhere.
 	/// </summary>
 	private CharacterMotor motor;
 
