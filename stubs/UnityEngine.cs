@@ -361,7 +361,7 @@ namespace UnityEngine
 		{
 			Vector3 toCentre = transform.position - ray.origin;
 			float along = N.Vector3.Dot(toCentre, ray.direction);
-			float enter = along - MathF.Sqrt(radius * radius - (toCentre.magnitude * toCentre.magnitude - along * along));
+			float enter = along - MathF.Sqrt(radius * radius - (N.Vector3.Dot(toCentre, toCentre) - along * along));
 			return enter >= 0 ? enter : float.PositiveInfinity;
 		}
 	}
@@ -382,10 +382,14 @@ namespace UnityEngine
 			{
 				foreach (Component component in o.components)
 				{
-					if (o.activeInHierarchy && component is Collider collider && collider.Distance(ray) <= nearest)
+					if (component is Collider collider && o.activeInHierarchy)
 					{
-						nearest = collider.Distance(ray);
-						hitInfo.collider = collider;
+						float distance = collider.Distance(ray);
+						if (distance <= nearest)
+						{
+							nearest = distance;
+							hitInfo.collider = collider;
+						}
 					}
 				}
 			}

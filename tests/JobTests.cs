@@ -248,7 +248,7 @@ public class JobTests
 		ToMain();
 		Assert.Equal(60, Application.targetFrameRate);
 		Transform butterfly = Named("Butterfly").transform;
-		Vector3 low = butterfly.position, high = low, before = low;
+		Vector3 low = butterfly.position, high = low;
 		for (int frame = 0; frame < 240; frame++)
 		{
 			Run("");
@@ -258,7 +258,7 @@ public class JobTests
 		}
 		Assert.Equal(new Vector3(2, 1.5f, 5).ToString(), low.ToString());
 		Assert.Equal(new Vector3(3, 2, 6).ToString(), high.ToString());
-		before = butterfly.position;
+		Vector3 before = butterfly.position;
 		Run("wait 0.5");
 		Assert.True(N.Vector3.Dot(butterfly.forward, (butterfly.position - before).normalized) > 0.9f);
 	}
