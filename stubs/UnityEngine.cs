@@ -70,21 +70,23 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
-		// Faces along forward, kept upright: a positive pitch looks down.
-		public static Quaternion LookRotation(Vector3 forward) =>
-			Euler(Degrees(MathF.Atan2(-forward.y, MathF.Sqrt(forward.x * forward.x + forward.z * forward.z))), Degrees(MathF.Atan2(forward.x, forward.z)), 0);
+		// Faces along forward, kept upright.
+		public static Quaternion LookRotation(Vector3 forward) => Euler(Heading(forward));
 
 		// Each angle in [0, 360); looking straight up or down, the roll is 0 and the yaw takes the rest.
 		public Vector3 eulerAngles
 		{
 			get
 			{
-				Vector3 f = this * Vector3.forward, r = this * new Vector3(1, 0, 0), u = this * Vector3.up;
-				float pitch = MathF.Atan2(-f.y, MathF.Sqrt(f.x * f.x + f.z * f.z));
+				Vector3 f = this * Vector3.forward, r = this * new Vector3(1, 0, 0), u = this * Vector3.up, heading = Heading(f);
 				bool straight = MathF.Abs(f.y) > 0.99999f;
-				return new Vector3(Degrees(pitch), Degrees(straight ? MathF.Atan2(-r.z, r.x) : MathF.Atan2(f.x, f.z)), straight ? 0 : Degrees(MathF.Atan2(r.y, u.y)));
+				return new Vector3(heading.x, straight ? Degrees(MathF.Atan2(-r.z, r.x)) : heading.y, straight ? 0 : Degrees(MathF.Atan2(r.y, u.y)));
 			}
 		}
+
+		// The pitch (positive looks down) and yaw of a direction, in degrees, with no roll.
+		static Vector3 Heading(Vector3 forward) =>
+			new Vector3(Degrees(MathF.Atan2(-forward.y, MathF.Sqrt(forward.x * forward.x + forward.z * forward.z))), Degrees(MathF.Atan2(forward.x, forward.z)), 0);
 
 		static float Degrees(float radians) => (radians * Mathf.Rad2Deg + 360) % 360;
 	}
