@@ -21,7 +21,7 @@ public class FramesPerSecond : MonoBehaviour
 	public virtual void Start()
 	{
 		// Disables itself when there is no GUIText, so Update never touches the missing component.
-		if (!(bool)guiText)
+		if (!guiText)
 		{
 			print("FramesPerSecond needs a GUIText component!");
 			enabled = false;

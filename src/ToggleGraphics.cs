@@ -132,8 +132,8 @@ public class ToggleGraphics : MonoBehaviour
         {
             // Same label drawn on the left half and, offset by half the screen width, on the right
             // half so each eye sees it at the same place.
-            GUI.Label(new Rect(200, (int )(Screen.height / 2), 200, 200), text, textStyle);
-            GUI.Label(new Rect((int )((Screen.width / 2) + 200), (int )(Screen.height / 2), 200, 200), text, textStyle);
+            GUI.Label(new Rect(200, Screen.height / 2, 200, 200), text, textStyle);
+            GUI.Label(new Rect(Screen.width / 2 + 200, Screen.height / 2, 200, 200), text, textStyle);
         }
     }
 }

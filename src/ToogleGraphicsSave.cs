@@ -109,8 +109,8 @@ public class ToogleGraphicsSave : MonoBehaviour
     {
         if (showText)
         {
-            GUI.Label(new Rect(200, (int )(Screen.height / 2), 200, 200), text);
-            GUI.Label(new Rect((int )((Screen.width / 2) + 200), (int )(Screen.height / 2), 200, 200), text);
+            GUI.Label(new Rect(200, Screen.height / 2, 200, 200), text);
+            GUI.Label(new Rect(Screen.width / 2 + 200, Screen.height / 2, 200, 200), text);
         }
 
         if (!started)
@@ -124,20 +124,20 @@ public class ToogleGraphicsSave : MonoBehaviour
             // Start image drawn centred vertically on each half, 400 px square, for the two eyes.
             GUI.DrawTexture(new Rect(
                     100,
-                    (int )((Screen.height / 2)) - 200,
+                    Screen.height / 2 - 200,
                     400,
                     400),
                 startTexture,
                 ScaleMode.ScaleToFit);
             GUI.DrawTexture(new Rect(
-                    (int )((Screen.width / 2)) + 100,
-                    (int )((Screen.height / 2)) - 200,
+                    Screen.width / 2 + 100,
+                    Screen.height / 2 - 200,
                     400,
                     400),
                 startTexture,
                 ScaleMode.ScaleToFit);
             // 10 px wide line centred on the screen split to divide the two halves.
-            GUI.DrawTexture(new Rect((int )((Screen.width / 2)) - 5, 0, 10, Screen.height), LineTexture);
+            GUI.DrawTexture(new Rect(Screen.width / 2 - 5, 0, 10, Screen.height), LineTexture);
         }
     }
 }
