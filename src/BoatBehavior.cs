@@ -23,21 +23,16 @@ public class BoatBehavior : MonoBehaviour
 		// Slerp clamps the factor at 1, so once Time.time * TurnSpeed / 1000 reaches 1 the boat
 		// faces the waypoint at once; with TurnSpeed 10, that is after 100 s.
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(relative.normalized), Time.time * (TurnSpeed / 1000));
-		float distance;
-		Vector3 tempRotation;
-		int tempFloat;
 		// Pitch is pinned at 270 and roll at 0, so only yaw follows the waypoint.
-		tempFloat = 270;
-		tempRotation = transform.localEulerAngles;
-		tempRotation.x = tempFloat;
-		transform.localEulerAngles = tempRotation;
-		tempFloat = 0;
-		tempRotation = transform.localEulerAngles;
-		tempRotation.z = tempFloat;
-		transform.localEulerAngles = tempRotation;
+		Vector3 angles = transform.localEulerAngles;
+		angles.x = 270;
+		transform.localEulerAngles = angles;
+		angles = transform.localEulerAngles;
+		angles.z = 0;
+		transform.localEulerAngles = angles;
 		// With pitch 270 the boat's own -up is its heading.
 		transform.Translate((-Vector3.up) * Time.deltaTime * Speed, Space.Self);
-		distance = Vector3.Distance(Waypoint[CurrentWaypoint].position, transform.position);
+		float distance = Vector3.Distance(Waypoint[CurrentWaypoint].position, transform.position);
 		// Within 5 units the next waypoint becomes the target, wrapping to the first after the
 		// last.
 		if (!(distance >= 5))

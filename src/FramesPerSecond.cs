@@ -29,12 +29,9 @@ public class FramesPerSecond : MonoBehaviour
 		else
 		{
 			timeleft = updateInterval;
-			int temp;
-			Vector2 tempVectore;
-			temp = Screen.height / 2;
-			tempVectore = guiText.pixelOffset;
-			tempVectore.y = temp;
-			guiText.pixelOffset = tempVectore;
+			Vector2 offset = guiText.pixelOffset;
+			offset.y = Screen.height / 2;
+			guiText.pixelOffset = offset;
 		}
 	}
 

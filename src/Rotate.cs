@@ -14,16 +14,12 @@ public class Rotate : MonoBehaviour
 		// per second at 60 fps.
 		xRot += Input.GetAxis("Vertical1") * 1.5f;
 		yRot += Input.GetAxis("Horizontal1") * 1.5f;
-		float tempFloat;
-		Vector3 tempRotation;
-		tempFloat = xRot;
-		tempRotation = transform.localEulerAngles;
-		tempRotation.x = tempFloat;
-		transform.localEulerAngles = tempRotation;
-		tempFloat = yRot;
-		tempRotation = transform.localEulerAngles;
-		tempRotation.y = tempFloat;
-		transform.localEulerAngles = tempRotation;
+		Vector3 angles = transform.localEulerAngles;
+		angles.x = xRot;
+		transform.localEulerAngles = angles;
+		angles = transform.localEulerAngles;
+		angles.y = yRot;
+		transform.localEulerAngles = angles;
 	}
 
 	public virtual void Main()
