@@ -39,8 +39,8 @@ public class ToggleGraphics : MonoBehaviour
     public virtual void Start()
     {
         Input.simulateMouseWithTouches = true;
-        // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the viewer is worn.
-        Screen.sleepTimeout = -1;
+        // The screen stays on while the viewer is worn.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Environment_Effects.SetActive(false);
         effects = false;
         Environment_Lights.SetActive(false);

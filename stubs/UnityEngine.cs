@@ -436,8 +436,12 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		// sleepTimeout starts as the system's setting (-2).
-		public static int width = 1280, height = 800, sleepTimeout = -2;
+		public static int width = 1280, height = 800, sleepTimeout = SleepTimeout.SystemSetting;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1, SystemSetting = -2;
 	}
 
 	public static class QualitySettings
@@ -504,7 +508,7 @@ namespace UnityEngine
 			Input.axes.Clear();
 			Application.quitting = false;
 			Application.targetFrameRate = -1;
-			Screen.sleepTimeout = -2;
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 
 		// Replaces the objects of the level, but those kept on load, with the named level's.
