@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -44,7 +43,7 @@ public class FramesPerSecond : MonoBehaviour
 		if (!(timeleft > 0))
 		{
 			// Shown with two decimals; for example, 30 frames summing to 1800 display 60.00.
-			guiText.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+			guiText.text = (accum / frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;

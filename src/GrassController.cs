@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -17,12 +16,8 @@ public class GrassController : MonoBehaviour
 	{
 		if (target != null)
 		{
-			var children = UnityRuntimeServices.GetEnumerator(transform);
-			while (children.MoveNext())
+			foreach (Transform child in transform)
 			{
-				object current = children.Current;
-				Transform child = current as Transform;
-				UnityRuntimeServices.Update(children, current);
 				// Every direct child turns to face the target each frame.
 				child.LookAt(target);
 			}
