@@ -4,9 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ControllerRotation : MonoBehaviour
 {
-	/// <summary>
-	/// Overwrites the yaw every frame with the camera's, discarding any yaw set elsewhere.
-	/// </summary>
 	private CharacterMotor motor;
 
 	public GameObject camera_;
@@ -15,6 +12,9 @@ public class ControllerRotation : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Overwrites the yaw every frame with the camera's, discarding any yaw set elsewhere.
+	/// </summary>
 	public virtual void Update()
 	{
 		this.transform.rotation = Quaternion.Euler(this.transform.eulerAngles.x, this.camera_.transform.eulerAngles.y, this.transform.eulerAngles.z);
